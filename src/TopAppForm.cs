@@ -800,7 +800,11 @@ namespace PowerLoggerWin
             dlg.StartPosition = FormStartPosition.CenterParent;
             // The preview opens over the main window with the same bounds.
             dlg.SetBounds(Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height, BoundsSpecified.All);
+            // Mono's preview leaves its own print controller on the document; the print after it
+            // needs the one it had.
+            PrintController controller = printDocumentGraph.PrintController;
             dlg.ShowDialog(this);
+            printDocumentGraph.PrintController = controller;
         }
 
         private void menuPrintGraph_Click(object sender, EventArgs e)
@@ -818,6 +822,7 @@ namespace PowerLoggerWin
         {
             // OriginAtMargins is set on this document, so drawing starts at 0,0 inside the
             // margins.
+            SetPrintPageUnit(sender, e.Graphics);
             Rectangle rect = new Rectangle(0, 0, e.MarginBounds.Width, e.MarginBounds.Height);
             DrawGraph(e.Graphics, ToPrinter, rect);
             e.HasMorePages = false;
@@ -843,7 +848,9 @@ namespace PowerLoggerWin
             dlg.Document = printDocumentData;
             dlg.StartPosition = FormStartPosition.CenterParent;
             dlg.SetBounds(Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height, BoundsSpecified.All);
+            PrintController controller = printDocumentData.PrintController;
             dlg.ShowDialog();
+            printDocumentData.PrintController = controller;
         }
 
         private void menuPrintData_Click(object sender, EventArgs e)
@@ -866,6 +873,7 @@ namespace PowerLoggerWin
 
         private void printDocumentData_PrintPage(object sender, PrintPageEventArgs e)
         {
+            SetPrintPageUnit(sender, e.Graphics);
             Font printFont = new Font("MS ゴシック", 9.5f, FontStyle.Regular);
             // The row pitch is the font height plus a quarter. Example: a 16 px font gives a 20 px
             // row.
@@ -970,6 +978,22 @@ namespace PowerLoggerWin
             // PrintPage is called again while rows remain, and it continues from
             // numericPrintPosition.
             e.HasMorePages = numericPrintPosition < dataGridViewLogData.Rows.Count;
+        }
+
+        /// <summary>
+        /// 印刷ページの単位を合わせる<br />
+        /// Mono's printer Graphics (not its preview's) places text in points whatever its page
+        /// unit, so there the page is drawn in points scaled to 1/100 inch, which keeps text and
+        /// lines together. Mono keeps one Graphics for all pages of a print, so it is set once.
+        /// </summary>
+        private void SetPrintPageUnit(object sender, Graphics g)
+        {
+            if (Type.GetType("Mono.Runtime") != null && !((PrintDocument)sender).PrintController.IsPreview
+                && g.PageUnit != GraphicsUnit.Point)
+            {
+                g.PageUnit = GraphicsUnit.Point;
+                g.ScaleTransform(72.0f / 100.0f, 72.0f / 100.0f);
+            }
         }
 
         #endregion

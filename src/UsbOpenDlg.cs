@@ -57,9 +57,9 @@ namespace PowerLoggerWin {
                 if (!int.TryParse(item.SubItems[1].Text, out index)) {
                     return;
                 }
-                // No. minus one is used as an index into the sorted usbFiles. This only finds the
-                // right file when the file with digit d sits at position d in the sorted array.
-                OpenFilePath = usbFiles[index - 1];
+                // The rows were added in the order of the sorted usbFiles, so the row's index is
+                // its file's index.
+                OpenFilePath = usbFiles[item.Index];
                 buttonEnter.Enabled = true;
             }
         }
@@ -137,7 +137,7 @@ namespace PowerLoggerWin {
                 listViewUSBfiles.Columns.AddRange(stColumn);
 
                 // The files are listed again here rather than reusing the earlier search result,
-                // and the sort fixes the order the No. lookup relies on.
+                // and the sort fixes the order of the rows that the click looks up.
                 usbFiles = System.IO.Directory.GetFiles(usbDriveStr, "MP601DT?.DAT");
                 Array.Sort(usbFiles);
                 for (int i = 0; i < usbFiles.Length; i++) {
