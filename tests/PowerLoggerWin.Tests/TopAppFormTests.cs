@@ -144,6 +144,7 @@ namespace PowerLoggerWin.Tests
             Driver.Click(form, "toolStripMenuItemSplit_Click");
             Driver.Get<CheckBox>(form, "checkBoxGraphDispFreq").Checked = true;
             Driver.Get<Color[]>(form, "graphLineColor")[1] = Color.Gold;
+            Driver.Set(form, "customColors", new[] { 0x123456, 0x654321 });
 
             Driver.Click(form, "menuExitApp_Click");
             Assert.IsTrue(form.IsDisposed);
@@ -154,6 +155,7 @@ namespace PowerLoggerWin.Tests
             Assert.AreEqual(Orientation.Vertical, Driver.Get<SplitContainer>(next, "splitContainerMainForm").Orientation);
             Assert.IsTrue(Driver.Get<CheckBox>(next, "checkBoxGraphDispFreq").Checked);
             Assert.AreEqual(Color.Gold.ToArgb(), Driver.Get<Color[]>(next, "graphLineColor")[1].ToArgb());
+            Assert.AreEqual(new[] { 0x123456, 0x654321 }, Driver.Get<int[]>(next, "customColors"));
         }
     }
 }
