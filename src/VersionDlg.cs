@@ -1,10 +1,8 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace PowerLoggerWin {
     public class VersionDlg : Form {
-        private System.ComponentModel.IContainer components;
         private Label labelProductName;
         private Label labelVersion;
         private Button buttonOK;
@@ -13,13 +11,6 @@ namespace PowerLoggerWin {
             InitializeComponent();
             // The version is the one AssemblyInfo gives this program's assembly.
             labelVersion.Text = "Version " + typeof(VersionDlg).Assembly.GetName().Version.ToString();
-        }
-
-        protected override void Dispose(bool disposing) {
-            if (disposing && components != null) {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent() {
