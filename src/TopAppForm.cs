@@ -800,9 +800,11 @@ namespace PowerLoggerWin
             dlg.StartPosition = FormStartPosition.CenterParent;
             // The preview opens over the main window with the same bounds.
             dlg.SetBounds(Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height, BoundsSpecified.All);
-            // Mono's preview leaves its own print controller on the document; the print after it
-            // needs the one it had.
+            // Mono's preview lays out no pages through the controller a print dialog leaves on the
+            // document, and leaves its own there: the preview gets a preview controller, and the
+            // print after it the one the document had.
             PrintController controller = printDocumentGraph.PrintController;
+            printDocumentGraph.PrintController = new PreviewPrintController();
             dlg.ShowDialog(this);
             printDocumentGraph.PrintController = controller;
         }
@@ -849,6 +851,7 @@ namespace PowerLoggerWin
             dlg.StartPosition = FormStartPosition.CenterParent;
             dlg.SetBounds(Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height, BoundsSpecified.All);
             PrintController controller = printDocumentData.PrintController;
+            printDocumentData.PrintController = new PreviewPrintController();
             dlg.ShowDialog();
             printDocumentData.PrintController = controller;
         }

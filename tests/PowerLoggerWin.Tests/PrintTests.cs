@@ -68,6 +68,11 @@ namespace PowerLoggerWin.Tests
             Assert.AreEqual(1, pages);
             Assert.IsFalse(toPreview, "printed to the printer after the preview");
             Assert.AreEqual("MP601DT0.DAT", doc.DocumentName);
+
+            pages = 0;
+            Preview("menuPrintPreviewGraph_Click", doc);
+            Assert.AreEqual(1, pages);
+            Assert.IsTrue(toPreview, "previewed again after the print");
         }
 
         [Test]
@@ -84,6 +89,12 @@ namespace PowerLoggerWin.Tests
             Print("menuPrintData_Click");
             Assert.AreEqual(previewed, pages);
             Assert.IsFalse(toPreview, "printed to the printer after the preview");
+            Assert.AreEqual(150, Driver.Get<int>(form, "numericPrintPosition"));
+
+            pages = 0;
+            Preview("menuPrintPreviewData_Click", doc);
+            Assert.AreEqual(previewed, pages);
+            Assert.IsTrue(toPreview, "previewed again after the print");
             Assert.AreEqual(150, Driver.Get<int>(form, "numericPrintPosition"));
         }
 
