@@ -351,7 +351,7 @@ namespace PowerLoggerWin
                     graphMouseStatus = 2;
                     graphMouseStartPos = e.X;
                     graphMouseCurrPos = -1;
-                    pictureBoxGraphArea.CreateGraphics();
+                    pictureBoxGraphArea.CreateGraphics().Dispose();
                     Point top = pictureBoxGraphArea.PointToScreen(new Point(graphMouseStartPos, graphBodyRect.Top));
                     Point bottom = pictureBoxGraphArea.PointToScreen(new Point(graphMouseStartPos, graphBodyRect.Bottom));
                     // DrawReversibleLine inverts the screen pixels in screen coordinates. Drawing
@@ -388,7 +388,7 @@ namespace PowerLoggerWin
             {
                 if (graphBodyRect.Contains(e.X, e.Y) && e.X != graphMouseStartPos)
                 {
-                    pictureBoxGraphArea.CreateGraphics();
+                    pictureBoxGraphArea.CreateGraphics().Dispose();
                     Point top, bottom;
                     // graphMouseCurrPos is -1 until the first move, and in that state there is no
                     // previous line to erase.
@@ -451,7 +451,7 @@ namespace PowerLoggerWin
             if (graphMouseStatus == 2)
             {
                 // 選択線を消す
-                pictureBoxGraphArea.CreateGraphics();
+                pictureBoxGraphArea.CreateGraphics().Dispose();
                 // The start line drawn on MouseDown is inverted again here to remove it.
                 Point top = pictureBoxGraphArea.PointToScreen(new Point(graphMouseStartPos, graphBodyRect.Top));
                 Point bottom = pictureBoxGraphArea.PointToScreen(new Point(graphMouseStartPos, graphBodyRect.Bottom));
@@ -897,6 +897,8 @@ namespace PowerLoggerWin
 
             float thinLine = 1.0f;
             float thickLine = 1.5f;
+            Pen thinPen = new Pen(Brushes.Black, thinLine);
+            Pen thickPen = new Pen(Brushes.Black, thickLine);
             int left = 0;
             int top = 0;
             int tableWidth = 0;
@@ -926,7 +928,7 @@ namespace PowerLoggerWin
             while (numericPrintPosition < dataGridViewLogData.Rows.Count)
             {
                 // 行の上端の罫線 (見出しの上下は太線)
-                e.Graphics.DrawLine(new Pen(Brushes.Black, lineCount < 2 ? thickLine : thinLine), rowLineStart, rowLineEnd);
+                e.Graphics.DrawLine(lineCount < 2 ? thickPen : thinPen, rowLineStart, rowLineEnd);
 
                 for (int col = 0; col < dataGridViewLogData.ColumnCount; col++)
                 {
@@ -936,7 +938,7 @@ namespace PowerLoggerWin
                     }
                     Rectangle cellRect = new Rectangle(colLineTop.X, colLineTop.Y, colWidth[col], rowHeight);
                     // The first column's left border is thick and the inner borders are thin.
-                    e.Graphics.DrawLine(new Pen(Brushes.Black, col == 0 ? thickLine : thinLine), colLineTop, colLineBottom);
+                    e.Graphics.DrawLine(col == 0 ? thickPen : thinPen, colLineTop, colLineBottom);
                     if (lineCount == 0)
                     {
                         e.Graphics.DrawString(dataGridViewLogData.Columns[col].Name, printFont, Brushes.Black, cellRect, headerFormat);
@@ -949,7 +951,7 @@ namespace PowerLoggerWin
                     colLineBottom.X += colWidth[col];
                 }
                 // 右端の罫線
-                e.Graphics.DrawLine(new Pen(Brushes.Black, thickLine), colLineTop, colLineBottom);
+                e.Graphics.DrawLine(thickPen, colLineTop, colLineBottom);
 
                 rowLineStart.Y += rowHeight;
                 rowLineEnd.Y += rowHeight;
@@ -969,14 +971,20 @@ namespace PowerLoggerWin
                 // already been drawn.
                 if (rowLineStart.Y > e.MarginBounds.Height)
                 {
-                    e.Graphics.DrawLine(new Pen(Brushes.Black, thickLine), rowLineStart, rowLineEnd);
+                    e.Graphics.DrawLine(thickPen, rowLineStart, rowLineEnd);
                     break;
                 }
                 if (numericPrintPosition == dataGridViewLogData.Rows.Count)
                 {
-                    e.Graphics.DrawLine(new Pen(Brushes.Black, thickLine), rowLineStart, rowLineEnd);
+                    e.Graphics.DrawLine(thickPen, rowLineStart, rowLineEnd);
                 }
             }
+
+            thinPen.Dispose();
+            thickPen.Dispose();
+            headerFormat.Dispose();
+            cellFormat.Dispose();
+            printFont.Dispose();
 
             // PrintPage is called again while rows remain, and it continues from
             // numericPrintPosition.

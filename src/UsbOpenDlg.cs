@@ -53,8 +53,9 @@ namespace PowerLoggerWin {
                 var item = listViewUSBfiles.SelectedItems[0];
                 int index;
                 // Rows whose data could not be read show "Empty" in No., which fails the parse, so
-                // they can never be chosen.
+                // they can never be chosen, and Enter is disabled again.
                 if (!int.TryParse(item.SubItems[1].Text, out index)) {
+                    buttonEnter.Enabled = false;
                     return;
                 }
                 // The rows were added in the order of the sorted usbFiles, so the row's index is
@@ -65,9 +66,9 @@ namespace PowerLoggerWin {
         }
 
         private void listViewUSBfiles_DoubleClick(object sender, EventArgs e) {
-            if (listViewUSBfiles.SelectedItems.Count > 0) {
+            if (listViewUSBfiles.SelectedItems.Count > 0 && buttonEnter.Enabled) {
                 // Click fires before DoubleClick, so OpenFilePath has already been set from this
-                // row.
+                // row, and Enter is enabled only when the row could be read.
                 DialogResult = DialogResult.OK;
                 Close();
             }
