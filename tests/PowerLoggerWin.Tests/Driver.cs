@@ -69,25 +69,25 @@ namespace PowerLoggerWin.Tests
             return form;
         }
 
-        /// <summary>
-        /// What menuOpenFromFile_Click does once its file dialog has given the path (the error
-        /// box aside).
-        /// </summary>
+        /// <summary>File > ファイルから開く with the path typed into the file dialog.</summary>
         public static void Open(TopAppForm form, string path)
         {
-            Set(form, "iniOpenFilePath", Path.GetDirectoryName(path));
-            Set(form, "currOpenFileName", Path.GetFileName(path));
-            MeasureLogData logData = new MeasureLogData();
-            Set(form, "logData", logData);
-            bool isDataReady = logData.ReadDataFromFile(path);
-            Set(form, "isDataReady", isDataReady);
-            form.Text = isDataReady ? "Power Logger Graph Viewer [" + Path.GetFileName(path) + "]" : "Power Logger Graph Viewer";
-            foreach (string step in new[] { "DispDataGrid", "GetFileStatus", "GraphInitialize", "SetResetYaxisCheckBox", "SetResetDataMenus" })
-            {
-                Call(form, step);
-            }
+            ChooseFile(form, "menuOpenFromFile_Click", path);
             // The graph is drawn, which lays out the axes that the mouse handlers look up.
             Get<PictureBox>(form, "pictureBoxGraphArea").Refresh();
+        }
+
+        /// <summary>
+        /// Runs a handler that shows a file dialog, and answers it with the path typed into its
+        /// file name box, as a user does.
+        /// </summary>
+        public static void ChooseFile(TopAppForm form, string handler, string path)
+        {
+            Answer<FileDialog>(dlg =>
+            {
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Members).GetValue(dlg)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", Members).GetValue(dlg)).PerformClick();
+            }, () => Click(form, handler));
         }
 
         /// <summary>

@@ -75,7 +75,9 @@ namespace PowerLoggerWin.Tests
             string bad = Path.Combine(Driver.TempDir(), "bad.csv");
             File.WriteAllText(bad, "not a logger file\r\n");
 
-            Driver.Open(form, bad);
+            // The error box comes up after the file dialog, and is closed as an unexpected dialog.
+            AssertionException box = Assert.Throws<AssertionException>(() => Driver.Open(form, bad));
+            StringAssert.Contains("ファイルエラー", box.Message);
 
             AssertEmptyState(form);
             Assert.AreEqual(0, Driver.Get<DataGridView>(form, "dataGridViewLogData").Columns.Count);
@@ -89,8 +91,7 @@ namespace PowerLoggerWin.Tests
             MeasureLogData opened = Driver.Get<MeasureLogData>(form, "logData");
             string saved = Path.Combine(Driver.TempDir(), "MP601DT0.csv");
 
-            // What menuSaveAs_Click does once its file dialog has given the path.
-            Assert.IsTrue(opened.WriteDataToFile(saved));
+            Driver.ChooseFile(form, "menuSaveAs_Click", saved);
             Driver.Open(form, saved);
 
             MeasureLogData reopened = Driver.Get<MeasureLogData>(form, "logData");
@@ -108,8 +109,7 @@ namespace PowerLoggerWin.Tests
             Driver.Open(form, Driver.StubFile("MP601DT2.DAT"));
             string csv = Path.Combine(Driver.TempDir(), "DATA.csv");
 
-            // What menuSaveCSV_Click does once its file dialog has given the path.
-            Assert.IsTrue(Driver.Get<MeasureLogData>(form, "logData").WriteDataToCSVFile(csv));
+            Driver.ChooseFile(form, "menuSaveCSV_Click", csv);
 
             string[] lines = File.ReadAllLines(csv, Encoding.UTF8);
             Assert.AreEqual(201, lines.Length);
