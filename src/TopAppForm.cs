@@ -1433,6 +1433,7 @@ namespace PowerLoggerWin
                     StringFormat labelFormat = new StringFormat();
                     labelFormat.Alignment = StringAlignment.Far;
                     g.DrawString((step * wi).ToString(format), unitFont, lineBrush, labelRect, labelFormat);
+                    labelFormat.Dispose();
                 }
                 g.DrawLine(linePen, scaleX + scaleWidth, graphBodyRect.Top, scaleX + scaleWidth, graphBodyRect.Bottom);
                 g.DrawLine(linePen, scaleX, graphBodyRect.Bottom, scaleX + scaleWidth, graphBodyRect.Bottom);
@@ -1448,6 +1449,7 @@ namespace PowerLoggerWin
                 string unitStr = "( " + ValYaxisSubUnit[subUnitIndex] + ValYaxisUnit[(int)dk] + " )";
                 g.DrawString(unitStr, unitFont, lineBrush, unitRect, nameFormat);
                 verticalFont.Dispose();
+                nameFormat.Dispose();
 
                 scaleX += scaleWidth;
                 linePen.Dispose();
@@ -1477,6 +1479,7 @@ namespace PowerLoggerWin
                 dateFormat.Alignment = StringAlignment.Center;
                 g.DrawString(midStr, unitFont, blackBrush, dateRect, dateFormat);
             }
+            dateFormat.Dispose();
 
             // グラフ線
             for (MeasureLogData.DataKind dk = MeasureLogData.DataKind.D_MIN; dk <= MeasureLogData.DataKind.D_WHVALUE; dk++)
