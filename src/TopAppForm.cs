@@ -351,7 +351,6 @@ namespace PowerLoggerWin
                     graphMouseStatus = 2;
                     graphMouseStartPos = e.X;
                     graphMouseCurrPos = -1;
-                    pictureBoxGraphArea.CreateGraphics().Dispose();
                     Point top = pictureBoxGraphArea.PointToScreen(new Point(graphMouseStartPos, graphBodyRect.Top));
                     Point bottom = pictureBoxGraphArea.PointToScreen(new Point(graphMouseStartPos, graphBodyRect.Bottom));
                     // DrawReversibleLine inverts the screen pixels in screen coordinates. Drawing
@@ -388,7 +387,6 @@ namespace PowerLoggerWin
             {
                 if (graphBodyRect.Contains(e.X, e.Y) && e.X != graphMouseStartPos)
                 {
-                    pictureBoxGraphArea.CreateGraphics().Dispose();
                     Point top, bottom;
                     // graphMouseCurrPos is -1 until the first move, and in that state there is no
                     // previous line to erase.
@@ -451,7 +449,6 @@ namespace PowerLoggerWin
             if (graphMouseStatus == 2)
             {
                 // 選択線を消す
-                pictureBoxGraphArea.CreateGraphics().Dispose();
                 // The start line drawn on MouseDown is inverted again here to remove it.
                 Point top = pictureBoxGraphArea.PointToScreen(new Point(graphMouseStartPos, graphBodyRect.Top));
                 Point bottom = pictureBoxGraphArea.PointToScreen(new Point(graphMouseStartPos, graphBodyRect.Bottom));
