@@ -43,7 +43,7 @@ namespace PowerLoggerWin
             // Settings keys are numbered from 1, so index 0 uses AppGraphLineColor1.
             graphLineColor = new Color[13];
             graphIsDisp = new Boolean[13];
-            for (int wi = 0; wi <= 11; wi++)
+            for (int wi = 0; wi <= (int)MeasureLogData.DataKind.D_WHVALUE; wi++)
             {
                 graphLineColor[wi] = (Color)Properties.Settings.Default["AppGraphLineColor" + (wi + 1).ToString()];
                 graphIsDisp[wi] = (bool)Properties.Settings.Default["AppGraphDispOn" + (wi + 1).ToString()];
@@ -132,18 +132,18 @@ namespace PowerLoggerWin
             }
             isNowModifySplitBar = false;
 
-            checkBoxGraphDispFreq.Checked = graphIsDisp[0];
-            checkBoxGraphDispVr.Checked = graphIsDisp[1];
-            checkBoxGraphDispVs.Checked = graphIsDisp[2];
-            checkBoxGraphDispVt.Checked = graphIsDisp[3];
-            checkBoxGraphDispIr.Checked = graphIsDisp[4];
-            checkBoxGraphDispIs.Checked = graphIsDisp[5];
-            checkBoxGraphDispIt.Checked = graphIsDisp[6];
-            checkBoxGraphDispP.Checked = graphIsDisp[7];
-            checkBoxGraphDispRP.Checked = graphIsDisp[8];
-            checkBoxGraphDispVA.Checked = graphIsDisp[9];
-            checkBoxGraphDispPF.Checked = graphIsDisp[10];
-            checkBoxGraphDispWH.Checked = graphIsDisp[11];
+            checkBoxGraphDispFreq.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_FREQ];
+            checkBoxGraphDispVr.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_VRVALUE];
+            checkBoxGraphDispVs.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_VSVALUE];
+            checkBoxGraphDispVt.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_VTVALUE];
+            checkBoxGraphDispIr.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_IRVALUE];
+            checkBoxGraphDispIs.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_ISVALUE];
+            checkBoxGraphDispIt.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_ITVALUE];
+            checkBoxGraphDispP.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_POWVALUE];
+            checkBoxGraphDispRP.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_RGVALUE];
+            checkBoxGraphDispVA.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_VAVALUE];
+            checkBoxGraphDispPF.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_PFVALUE];
+            checkBoxGraphDispWH.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_WHVALUE];
         }
 
         private void TopAppForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -294,7 +294,7 @@ namespace PowerLoggerWin
         private void pictureBoxGraphArea_Paint(object sender, PaintEventArgs e)
         {
             Rectangle rect = pictureBoxGraphArea.ClientRectangle;
-            rect.Inflate(-ValGraphMargin[0, 0], -ValGraphMargin[0, 1]);
+            rect.Inflate(-ValGraphMargin[ToWindow, 0], -ValGraphMargin[ToWindow, 1]);
             DrawGraph(e.Graphics, ToWindow, rect);
         }
 
@@ -1273,10 +1273,10 @@ namespace PowerLoggerWin
             int pos = 0;
             foreach (string[] row in logData.MeasDataArray)
             {
-                double val = double.Parse(row[7]);
+                double val = double.Parse(row[(int)MeasureLogData.DataKind.D_POWVALUE]);
                 if (val > maxPower)
                 {
-                    maxPowerStr = row[7];
+                    maxPowerStr = row[(int)MeasureLogData.DataKind.D_POWVALUE];
                     maxPower = val;
                     maxPowerPos = pos;
                 }
@@ -1286,9 +1286,9 @@ namespace PowerLoggerWin
             DateTime startTime = logData.MeasTopDateTime;
             DateTime endTime = startTime.AddMinutes((logData.MeasDataArray.Count - 1) * logData.MeasIntervalMin);
             DateTime maxTime = startTime.AddMinutes(maxPowerPos * logData.MeasIntervalMin);
-            // Index 11 is the accumulated energy. The last row is used as the total, so at least
-            // one row is required.
-            string totalPower = ConvExpToSubUnitString(((string[])logData.MeasDataArray[logData.MeasDataArray.Count - 1])[11]);
+            // The last row's accumulated energy is used as the total, so at least one row is
+            // required.
+            string totalPower = ConvExpToSubUnitString(((string[])logData.MeasDataArray[logData.MeasDataArray.Count - 1])[(int)MeasureLogData.DataKind.D_WHVALUE]);
 
             toolStripStatusLabel.Text = "測定期間：" + startTime.ToString("yyyy/MM/dd HH:mm")
                 + " ～ " + endTime.ToString("yyyy/MM/dd HH:mm")
@@ -1644,44 +1644,44 @@ namespace PowerLoggerWin
                 switch (logData.MeasLineType)
                 {
                     case MeasureLogData.LineType.L_1P2W:
-                        checkBoxGraphDispVs.Visible = graphIsDisp[2] = false;
+                        checkBoxGraphDispVs.Visible = graphIsDisp[(int)MeasureLogData.DataKind.D_VSVALUE] = false;
                         checkBoxGraphDispVs.Checked = false;
-                        checkBoxGraphDispVt.Visible = graphIsDisp[3] = false;
+                        checkBoxGraphDispVt.Visible = graphIsDisp[(int)MeasureLogData.DataKind.D_VTVALUE] = false;
                         checkBoxGraphDispVt.Checked = false;
-                        checkBoxGraphDispIs.Visible = graphIsDisp[5] = false;
+                        checkBoxGraphDispIs.Visible = graphIsDisp[(int)MeasureLogData.DataKind.D_ISVALUE] = false;
                         checkBoxGraphDispIs.Checked = false;
-                        checkBoxGraphDispIt.Visible = graphIsDisp[6] = false;
+                        checkBoxGraphDispIt.Visible = graphIsDisp[(int)MeasureLogData.DataKind.D_ITVALUE] = false;
                         checkBoxGraphDispIt.Checked = false;
                         return;
                     case MeasureLogData.LineType.L_1P3W:
-                        checkBoxGraphDispVs.Visible = graphIsDisp[2] = false;
+                        checkBoxGraphDispVs.Visible = graphIsDisp[(int)MeasureLogData.DataKind.D_VSVALUE] = false;
                         checkBoxGraphDispVs.Checked = false;
                         checkBoxGraphDispVt.Visible = true;
-                        checkBoxGraphDispVt.Checked = graphIsDisp[3];
-                        checkBoxGraphDispIs.Visible = graphIsDisp[5] = false;
+                        checkBoxGraphDispVt.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_VTVALUE];
+                        checkBoxGraphDispIs.Visible = graphIsDisp[(int)MeasureLogData.DataKind.D_ISVALUE] = false;
                         checkBoxGraphDispIs.Checked = false;
                         checkBoxGraphDispIt.Visible = true;
-                        checkBoxGraphDispIt.Checked = graphIsDisp[6];
+                        checkBoxGraphDispIt.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_ITVALUE];
                         return;
                     case MeasureLogData.LineType.L_3P3W:
-                        checkBoxGraphDispVs.Visible = graphIsDisp[2] = false;
+                        checkBoxGraphDispVs.Visible = graphIsDisp[(int)MeasureLogData.DataKind.D_VSVALUE] = false;
                         checkBoxGraphDispVs.Checked = false;
                         checkBoxGraphDispVt.Visible = true;
-                        checkBoxGraphDispVt.Checked = graphIsDisp[3];
-                        checkBoxGraphDispIs.Visible = graphIsDisp[5] = false;
+                        checkBoxGraphDispVt.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_VTVALUE];
+                        checkBoxGraphDispIs.Visible = graphIsDisp[(int)MeasureLogData.DataKind.D_ISVALUE] = false;
                         checkBoxGraphDispIs.Checked = false;
                         checkBoxGraphDispIt.Visible = true;
-                        checkBoxGraphDispIt.Checked = graphIsDisp[6];
+                        checkBoxGraphDispIt.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_ITVALUE];
                         return;
                     case MeasureLogData.LineType.L_3P4W:
                         checkBoxGraphDispVs.Visible = true;
-                        checkBoxGraphDispVs.Checked = graphIsDisp[2];
+                        checkBoxGraphDispVs.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_VSVALUE];
                         checkBoxGraphDispVt.Visible = true;
-                        checkBoxGraphDispVt.Checked = graphIsDisp[3];
+                        checkBoxGraphDispVt.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_VTVALUE];
                         checkBoxGraphDispIs.Visible = true;
-                        checkBoxGraphDispIs.Checked = graphIsDisp[5];
+                        checkBoxGraphDispIs.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_ISVALUE];
                         checkBoxGraphDispIt.Visible = true;
-                        checkBoxGraphDispIt.Checked = graphIsDisp[6];
+                        checkBoxGraphDispIt.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_ITVALUE];
                         return;
                     default:
                         return;
@@ -1689,13 +1689,13 @@ namespace PowerLoggerWin
             }
             // With no data loaded, all phase checkboxes are shown again with their saved states.
             checkBoxGraphDispVs.Visible = true;
-            checkBoxGraphDispVs.Checked = graphIsDisp[2];
+            checkBoxGraphDispVs.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_VSVALUE];
             checkBoxGraphDispVt.Visible = true;
-            checkBoxGraphDispVt.Checked = graphIsDisp[3];
+            checkBoxGraphDispVt.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_VTVALUE];
             checkBoxGraphDispIs.Visible = true;
-            checkBoxGraphDispIs.Checked = graphIsDisp[5];
+            checkBoxGraphDispIs.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_ISVALUE];
             checkBoxGraphDispIt.Visible = true;
-            checkBoxGraphDispIt.Checked = graphIsDisp[6];
+            checkBoxGraphDispIt.Checked = graphIsDisp[(int)MeasureLogData.DataKind.D_ITVALUE];
         }
 
         #endregion
