@@ -1830,9 +1830,7 @@ namespace PowerLoggerWin
             {
                 // A span matches h hours only when it is exactly h times the samples per hour. The
                 // menu check marks depend on this exact equality.
-                int a = (60 / logData.MeasIntervalMin);
-                int b = (graphEndTime - graphStartTime);
-                if (a * h == b) { return true; }
+                if ((60 / logData.MeasIntervalMin) * h == graphEndTime - graphStartTime) { return true; }
             }
             return false;
         }

@@ -143,8 +143,7 @@ namespace PowerLoggerWin {
                 Array.Sort(usbFiles);
                 for (int i = 0; i < usbFiles.Length; i++) {
                     var stProperty = GetUSBdataProperty(usbFiles[i]);
-                    System.Windows.Forms.ListViewItem lvi = new ListViewItem(stProperty);
-                    listViewUSBfiles.Items.Add(lvi);
+                    listViewUSBfiles.Items.Add(new ListViewItem(stProperty));
                 }
             }
 
